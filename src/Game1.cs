@@ -1313,13 +1313,14 @@ namespace Rune
                             if (P1runenum == 0)
                             {
                                 // waittime counts frames after the end: the first frame clears the
-                                // board and bumps it to 2, then it counts up by one each frame to
-                                // 90 (about 3 s) before the winner screen is shown.
+                                // board but for the other player's home runes, which keep only this
+                                // block counting, and bumps it to 2, then it counts up by one each
+                                // frame to 90 (about 3 s) before the winner screen is shown.
                                 if (waittime == 0)
                                 {
                                     foreach (Stone rune in runeGrid)
                                     {
-                                        if (rune.Type > 0)
+                                        if (rune.Type > 0 && rune.Type != 11)
                                         {
                                             rune.Anim = rune.Type;
                                             rune.Type = 0;
@@ -1347,7 +1348,7 @@ namespace Rune
                                 {
                                     foreach (Stone rune in runeGrid)
                                     {
-                                        if (rune.Type > 0)
+                                        if (rune.Type > 0 && rune.Type != 10)
                                         {
                                             rune.Anim = rune.Type;
                                             rune.Type = 0;
