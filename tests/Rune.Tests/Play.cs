@@ -154,12 +154,19 @@ namespace Rune.Tests
             }
         }
 
+        // MonoGame's pool of sound instances, which outlives a game and its OpenAL context.
+        static readonly Type pool = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Audio.SoundEffectInstancePool");
+
+        static IList Pooled(string list)
+        {
+            return (IList)pool.GetField(list, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
         /// <summary>The names of the sounds playing now.</summary>
         public static List<string> Playing()
         {
-            Type pool = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Audio.SoundEffectInstancePool");
             List<string> names = new List<string>();
-            foreach (SoundEffectInstance instance in (IList)pool.GetField("_playingInstances", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+            foreach (SoundEffectInstance instance in Pooled("_playingInstances"))
             {
                 names.Add(((SoundEffect)typeof(SoundEffectInstance).GetField("_effect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(instance)).Name);
             }
@@ -169,6 +176,10 @@ namespace Rune.Tests
         public void Dispose()
         {
             Game.Dispose();
+            // MonoGame closes OpenAL with the game but leaves its sound system marked as set up,
+            // so the next game in this process would load its sounds with no OpenAL context.
+            FieldInfo soundSystem = typeof(SoundEffect).GetField("_systemState", BindingFlags.NonPublic | BindingFlags.Static);
+            soundSystem.SetValue(null, Enum.Parse(soundSystem.FieldType, "NotInitialized"));
             Guide.IsTrialMode = true;
         }
     }
