@@ -1265,12 +1265,17 @@ namespace Rune
                         if (gameMode == 9 && nextLev == true)
                         {
                             changeAnim = true;
-                            templevnum = levNum;
+                            // The campaign level and score are set aside only on entering
+                            // versus, not when the round restarts after the clock runs out.
+                            if (levNum != 80)
+                            {
+                                templevnum = levNum;
+                                tempscore = score;
+                            }
                             levNum = 80;
                             level.next(ref levNum, ref runeGrid, ref levTime,ref symbNum);
                             nextLev = false;
                             pauseTime = 0;
-                            tempscore = score;
                             score = 0;
 
                             foreach (Stone rune in runeGrid)

@@ -78,6 +78,10 @@ namespace Rune.Tests
                 play.Press(Keys.S);
                 play.Press(Keys.J);
                 Assert.Equal(80, play.Number(990, 175, 2));
+                // The clock running out deals the versus board again.
+                play.Skip(play.Get<int>("timeLeft"));
+                play.Frames(3);
+                Assert.Equal(80, play.Number(990, 175, 2));
 
                 play.SetUpClearingShot(10);
                 play.Grid[15, 3].Type = 11;
