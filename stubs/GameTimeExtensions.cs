@@ -1,5 +1,5 @@
-// Replacement for XNA 3.1's GameTime.TotalRealTime, which MonoGame lacks: the wall-clock time
-// since the game first read it, whatever the fixed time step does.
+// Replacement for XNA 3.1's GameTime.TotalRealTime, which MonoGame lacks: wall-clock time, whatever
+// the fixed time step does, counted from the game's first reading of it (Game1 uses differences).
 using System;
 using System.Diagnostics;
 
