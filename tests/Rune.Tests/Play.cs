@@ -85,11 +85,6 @@ namespace Rune.Tests
             return (T)typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
         }
 
-        public void Set(string field, object value)
-        {
-            typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Game, value);
-        }
-
         public Stone[,] Grid
         {
             get { return Get<Stone[,]>("runeGrid"); }
