@@ -120,7 +120,7 @@ namespace Rune.Tests
             return pixel[0];
         }
 
-        /// <summary>The four digits drawn from x at y, each a grey of its own (numbers/*.png).</summary>
+        /// <summary>The number whose digits are drawn from x at y, each digit a grey of its own (numbers/*.png).</summary>
         public int Number(int x, int y, int digits)
         {
             int number = 0;
