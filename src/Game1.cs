@@ -936,8 +936,10 @@ namespace Rune
                         }
                     }
                     // menuNum wraps between 1 and 5 in both directions, matching the five
-                    // highlight graphics drawn in Draw.
-                    if (menuNum <= 0)
+                    // highlight graphics drawn in Draw. It wraps only in the frame a stick move
+                    // is taken (timer just set to 0), so the 0 set on a return to the menu stays
+                    // until then.
+                    if (menuNum <= 0 && timer == 0)
                     {
                         menuNum = 5;
                     }

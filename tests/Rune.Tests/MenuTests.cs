@@ -76,13 +76,21 @@ namespace Rune.Tests
         }
 
         [Fact]
-        public void ExitEndsTheProgram()
+        public void ExitEndsTheProgramButAReturnToTheMenuHighlightsNothingUntilTheStickMoves()
         {
             using (Play play = new Play())
             {
                 bool exiting = false;
                 play.Game.Exiting += (sender, args) => exiting = true;
                 play.ToMenu();
+                play.StartCampaign();
+                play.Press(Keys.Enter, Keys.Back);
+                Assert.Equal(0, Highlighted(play));
+                play.Press(Keys.J);
+                Assert.False(exiting);
+                Assert.Equal(Screens.Menu, play.Pixel(100, 100));
+                play.Press(Keys.S);
+                Assert.Equal(1, Highlighted(play));
                 play.Press(Keys.W);
                 Assert.False(exiting);
                 play.Press(Keys.J);
