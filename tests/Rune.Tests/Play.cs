@@ -168,8 +168,27 @@ namespace Rune.Tests
             return names;
         }
 
+        /// <summary>Whether a sound started is still sounding; the next frame drops those that are not.</summary>
+        public static bool Sounding()
+        {
+            foreach (SoundEffectInstance instance in Pooled("_playingInstances"))
+            {
+                if (instance.State == SoundState.Playing)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         public void Dispose()
         {
+            // Sound's effects outlive the game. Left to the finalizer, they would delete the next
+            // game's OpenAL buffers, which reuse their ids, and its sounds would play nothing.
+            foreach (SoundEffect effect in ((Dictionary<string, SoundEffect>)typeof(Sound).GetField("effects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Values)
+            {
+                effect.Dispose();
+            }
             Game.Dispose();
             // MonoGame closes OpenAL with the game but leaves its sound system marked as set up,
             // so the next game in this process would load its sounds with no OpenAL context.

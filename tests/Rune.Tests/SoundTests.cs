@@ -32,8 +32,13 @@ namespace Rune.Tests
                 play.StartCampaign();
                 play.SetUpClearingShot(9);
                 Quiet(play);
+                // Counted right after the frame that takes the shot, before a later frame drops
+                // the sounds that have ended.
                 play.Pads.Held.Add(Keys.Space);
-                play.Frames(3);
+                for (int frame = 0; frame < 10 && play.Get<bool>("mouseReady"); frame++)
+                {
+                    play.Frames(1);
+                }
                 play.Pads.Held.Clear();
                 Assert.Equal(1, Count("p2fire"));
                 Assert.Equal(4, Count("destroyed"));
@@ -46,16 +51,24 @@ namespace Rune.Tests
                 Assert.Equal(1, Count("levelfin"));
 
                 // The last ten seconds tick once each, then TimeUp: the game's clock is held at
-                // half past each of those seconds in turn.
+                // half past each of those seconds in turn. Each second's sounds are counted right
+                // after its frame, which first drops the sounds before it, waited out beforehand.
                 Quiet(play);
                 int end = play.Get<int>("levTime") + play.Get<int>("pauseTime") + play.Get<int>("timestamp");
+                int ticks = 0, timeUps = 0;
                 for (int second = 10; second >= 0; second--)
                 {
+                    while (Play.Sounding())
+                    {
+                        Thread.Sleep(50);
+                    }
                     GameTimeExtensions.Skipped += TimeSpan.FromSeconds(end - second + 0.5) - new GameTime().TotalRealTime;
                     play.Frames(1);
+                    ticks += Count("tick");
+                    timeUps += Count("TimeUp");
                 }
-                Assert.Equal(10, Count("tick"));
-                Assert.Equal(1, Count("TimeUp"));
+                Assert.Equal(10, ticks);
+                Assert.Equal(1, timeUps);
             }
         }
     }
