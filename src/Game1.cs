@@ -61,7 +61,7 @@ namespace Rune
         /// <summary>
         /// Writes the four values to an XML file named savefile inside the "RunicSave" container,
         /// replacing any older file. Any exception is swallowed, so a failed save leaves no sign;
-        /// if it fails part way, the stream and container are not closed.
+        /// the stream and container are closed either way.
         /// </summary>
         private static void DoSaveGame(StorageDevice device, int level, ref int highscore, ref int highscoreTimed, ref int savescore, string savefile)
         {
@@ -75,13 +75,13 @@ namespace Rune
                 data.Level = level;
                 data.Score = savescore;
                 // Open a storage container
-                StorageContainer container = device.OpenContainer("RunicSave");
+                using StorageContainer container = device.OpenContainer("RunicSave");
 
                 // Add the savegame name into the file path
                 string filename = Path.Combine(container.Path, savefile);
 
                 // Create the file, replacing any existing one
-                FileStream stream = File.Open(filename, FileMode.Create);
+                using FileStream stream = File.Open(filename, FileMode.Create);
 
                 XmlSerializer serializer = new XmlSerializer(typeof(Game1.SaveGameData));
                 serializer.Serialize(stream, data);
@@ -104,7 +104,7 @@ namespace Rune
             try
             {
                 // Open a storage container
-                StorageContainer container = device.OpenContainer("RunicSave");
+                using StorageContainer container = device.OpenContainer("RunicSave");
 
                 // Add the savegame name into the file path
                 string filename = Path.Combine(container.Path, savefile);
@@ -114,7 +114,7 @@ namespace Rune
                 {
                     return;
                 }
-                FileStream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
+                using FileStream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
 
                 XmlSerializer serializer = new XmlSerializer(typeof(Game1.SaveGameData));
 
@@ -753,6 +753,7 @@ namespace Rune
                     if (AnimList[animIndex].Finished == true)
                     {
                         AnimList.Remove(AnimList[animIndex]);
+                        animIndex--;
                     }
                 }
 
@@ -1458,6 +1459,7 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                                     timestamp = (int)gameTime.TotalRealTime.TotalSeconds;
                                     waittime = 0;
                                     tempscore = score;
+                                    trueTime = 10;
 
                                     // Finishing level 35 moves levNum to 36 and ends the campaign
                                     // on the score screen; gameComplete triggers the reset to
@@ -1770,6 +1772,7 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                 if (masterReset == true)
                 {
                     masterReset = false;
+                    trueTime = 10;
                     mouseReady = true;
                     P2mouseReady = true;
                     section = 2;
@@ -1799,14 +1802,20 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
 
                 GamePadState test = GamePad.GetState(p1Index);
 
-                // Start with Back held on player one's pad returns to the menu from any screen
-                // without restoring score or level.
+                // Start with Back held on player one's pad returns to the menu from any screen;
+                // the campaign level and score are restored only from timed or versus play and
+                // their end screens, which borrow them.
                 if (test.IsButtonDown(Buttons.Start))
                 {
                     test = GamePad.GetState(p1Index);
 
                     if (test.IsButtonDown(Buttons.Back))
                     {
+                        if (gameMode == 9 || gameMode == 7 || gameMode == -1 || gameMode == -2 || gameMode == -3)
+                        {
+                            levNum = templevnum;
+                            score = tempscore;
+                        }
                         masterReset = true;
                         changeAnim = true;
                         gameMode = 1;

@@ -148,6 +148,9 @@ namespace Rune
                     }
                 }
 
+                mouseX = (int)player.X / 30;
+                mouseY = (int)player.Y / 30;
+
                 // controls the prediction lines when directing a stone
                 if (section == 3)
                 {
@@ -158,7 +161,6 @@ namespace Rune
                         stone.Predicting = false;
                     }
 
-                    // The preview works from the cell computed before any stick move this frame.
                     fireActions.predictRight(ref runeGrid, ref mouseX, ref mouseY);
                    
                 }

@@ -155,6 +155,9 @@ namespace Rune
                     }
                 }
 
+                mouseX = (int)player.X / 30;
+                mouseY = (int)player.Y / 30;
+
                 // controls the prediction lines when directing a stone
                 if (section == 3)
                 {
@@ -165,8 +168,6 @@ namespace Rune
                         stone.P2Predicting = false;
                     }
 
-                    // The preview uses the cell worked out before the stick moved the arrow this
-                    // frame, so the line can trail the arrow by one step.
                     fireActions.P2predictRight(ref runeGrid, ref mouseX, ref mouseY);
 
                 }
@@ -210,8 +211,9 @@ namespace Rune
                 // sitting there blocks firing.
                 if (runeGrid[mouseX, mouseY].Type == 0) // checks for empty spaces before executing a fire command
                 {
-                    // mouseReady is cleared after each shot and only set again once the trigger is
-                    // let back down to 0.3 or less, so holding the trigger fires just one rune.
+                    // mouseReady is cleared after each shot and only set again once NumPad0 is up
+                    // and the trigger is let back down to 0.3 or less, so holding either fires
+                    // just one rune.
                     if (mouseReady)
                     {
                         Sound.Play("p2fire");
@@ -249,10 +251,11 @@ namespace Rune
             }
 
             // resets the trigger so that player cannot simply hold it down without user interaction
-            if (GamePad.GetState(p2Index).Triggers.Right <= 0.3)
+            if (!Keyboard.GetState().IsKeyDown(Keys.NumPad0) && GamePad.GetState(p2Index).Triggers.Right <= 0.3)
             {
                 // Between 0.3 and 0.4 on the trigger neither fires nor re-arms, which keeps a
-                // trigger resting near the limit from firing over and over.
+                // trigger resting near the limit from firing over and over; a held NumPad0 does
+                // not re-arm either.
                 mouseReady = true;
             }
         }

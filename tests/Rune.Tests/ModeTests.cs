@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -62,6 +65,15 @@ namespace Rune.Tests
                 play.Press(Keys.NumPad0);
                 // Player two's arrow starts on the left edge of row 9.
                 Assert.Equal(dealt, play.Grid[9, 9].Type);
+
+                // Player two on the keyboard alone, with no pad: a held NumPad0 fires one rune.
+                typeof(Game1).GetField("p2Index", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(play.Game, PlayerIndex.Three);
+                List<Keys> keyboard = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                keyboard.Add(Keys.NumPad0);
+                play.Frames(5);
+                keyboard.Remove(Keys.NumPad0);
+                Assert.NotEqual(0, play.Grid[8, 9].Type);
+                Assert.Equal(0, play.Grid[7, 9].Type);
             }
         }
 
@@ -129,6 +141,18 @@ namespace Rune.Tests
                 Assert.Equal(1, play.Number(990, 175, 2));
                 play.Press(Keys.Enter, Keys.Back);
                 Assert.Equal(Screens.Menu, play.Pixel(100, 100));
+
+                // From timed play it gives the campaign back its own level and score.
+                play.Press(Keys.S);
+                play.Press(Keys.S);
+                play.Press(Keys.J);
+                play.SetUpClearingShot(0);
+                play.Press(Keys.Space);
+                play.Press(Keys.Enter, Keys.Back);
+                play.Press(Keys.S);
+                play.StartCampaign();
+                Assert.Equal(1, play.Number(990, 175, 2));
+                Assert.Equal(0, play.Number(960, 410, 4));
             }
         }
     }
