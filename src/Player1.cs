@@ -69,8 +69,6 @@ namespace Rune
 
                 // Position is 1-based and the controlPos rows are 0-based, so slot 1 reads row 0.
                 player = controlPos[position - 1, section];
-                mouseX = (int)player.X / 30;
-                mouseY = (int)player.Y / 30;
 
                 // Zeroing the caller's timer gates stick input to one step for each cooldown
                 // period.

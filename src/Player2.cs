@@ -74,8 +74,6 @@ namespace Rune
                 // Index is position minus 1 because position runs from 1 to 18 while the
                 // controlPos rows start at 0.
                 player = controlPos[position - 1, section];
-                mouseX = (int)player.X / 30;
-                mouseY = (int)player.Y / 30;
 
                 // Zeroing here means movement is read at most once per cooldown period, so a held
                 // stick steps the arrow slot by slot instead of once per frame.
