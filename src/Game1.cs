@@ -1888,25 +1888,25 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                     }
 				// draws the numbers representing HIGH SCORES
 
-                    int ones = highscore / 1000;
-                    int tens = (highscore / 100) - ones * 10;
-                    int huns = (highscore / 10) - (tens * 10) - (ones * 100);
-                    int thevs = (highscore) - (huns * 10) - (tens * 100) - (ones * 1000);
+                    int thousands = highscore / 1000;
+                    int hundreds = (highscore / 100) - thousands * 10;
+                    int tens = (highscore / 10) - (hundreds * 10) - (thousands * 100);
+                    int ones = (highscore) - (tens * 10) - (hundreds * 100) - (thousands * 1000);
 
-                    spriteBatch.Draw(numbers[ones], new Rectangle(455, 610, 20, 30), Color.White);
-                    spriteBatch.Draw(numbers[tens], new Rectangle(475, 610, 20, 30), Color.White);
-                    spriteBatch.Draw(numbers[huns], new Rectangle(495, 610, 20, 30), Color.White);
-                    spriteBatch.Draw(numbers[thevs], new Rectangle(515, 610, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[thousands], new Rectangle(455, 610, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[hundreds], new Rectangle(475, 610, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[tens], new Rectangle(495, 610, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[ones], new Rectangle(515, 610, 20, 30), Color.White);
 
-                    ones = highscoreTimed / 1000;
-                    tens = (highscoreTimed / 100) - ones * 10;
-                    huns = (highscoreTimed / 10) - (tens * 10) - (ones * 100);
-                    thevs = (highscoreTimed) - (huns * 10) - (tens * 100) - (ones * 1000);
+                    thousands = highscoreTimed / 1000;
+                    hundreds = (highscoreTimed / 100) - thousands * 10;
+                    tens = (highscoreTimed / 10) - (hundreds * 10) - (thousands * 100);
+                    ones = (highscoreTimed) - (tens * 10) - (hundreds * 100) - (thousands * 1000);
 
-                    spriteBatch.Draw(numbers[ones], new Rectangle(895, 610, 20, 30), Color.White);
-                    spriteBatch.Draw(numbers[tens], new Rectangle(915, 610, 20, 30), Color.White);
-                    spriteBatch.Draw(numbers[huns], new Rectangle(935, 610, 20, 30), Color.White);
-                    spriteBatch.Draw(numbers[thevs], new Rectangle(955, 610, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[thousands], new Rectangle(895, 610, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[hundreds], new Rectangle(915, 610, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[tens], new Rectangle(935, 610, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[ones], new Rectangle(955, 610, 20, 30), Color.White);
                 }
                 if (gameMode == 2)
                 {
@@ -1959,14 +1959,14 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
 
                     // Only hundreds, tens and ones are drawn; 125 gives 1, 2, 5. The same digits
                     // feed the tick sounds at ten seconds and under.
-                    int tthevs = timeLeft / 10000;
-                    int thevs = timeLeft / 1000 - (tthevs * 10);
-                    int huns = (timeLeft / 100) - (thevs * 10) - (tthevs * 100);
-                    int tens = (timeLeft / 10) - (huns * 10) - (thevs * 100) - (tthevs * 1000);
-                    int ones = (timeLeft / 1) - (thevs * 1000) - (huns * 100) - (tens * 10) - ((tthevs / 10000));
+                    int tenThousands = timeLeft / 10000;
+                    int thousands = timeLeft / 1000 - (tenThousands * 10);
+                    int hundreds = (timeLeft / 100) - (thousands * 10) - (tenThousands * 100);
+                    int tens = (timeLeft / 10) - (hundreds * 10) - (thousands * 100) - (tenThousands * 1000);
+                    int ones = (timeLeft / 1) - (thousands * 1000) - (hundreds * 100) - (tens * 10) - ((tenThousands / 10000));
 
                     // Crude method of drawing numbers until i figure out how to use Rectangle properly
-                    spriteBatch.Draw(numbers[huns], new Rectangle(970, 300, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[hundreds], new Rectangle(970, 300, 20, 30), Color.White);
                     spriteBatch.Draw(numbers[tens], new Rectangle(990, 300, 20, 30), Color.White);
                     spriteBatch.Draw(numbers[ones], new Rectangle(1010, 300, 20, 30), Color.White);
 
@@ -1976,13 +1976,13 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                         score = 0;
                     }
 
-                    thevs = score / 1000;
-                    huns = (score / 100) - (thevs * 10);
-                    tens = (score / 10) - (huns * 10) - (thevs * 100);
-                    ones = (score) - (tens * 10) - (huns * 100) - (thevs * 1000);
+                    thousands = score / 1000;
+                    hundreds = (score / 100) - (thousands * 10);
+                    tens = (score / 10) - (hundreds * 10) - (thousands * 100);
+                    ones = (score) - (tens * 10) - (hundreds * 100) - (thousands * 1000);
 
-                    spriteBatch.Draw(numbers[thevs], new Rectangle(960, 410, 20, 30), Color.White);
-                    spriteBatch.Draw(numbers[huns], new Rectangle(980, 410, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[thousands], new Rectangle(960, 410, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[hundreds], new Rectangle(980, 410, 20, 30), Color.White);
                     spriteBatch.Draw(numbers[tens], new Rectangle(1000, 410, 20, 30), Color.White);
                     spriteBatch.Draw(numbers[ones], new Rectangle(1020, 410, 20, 30), Color.White);
 
@@ -2233,13 +2233,13 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                 {
                     spriteBatch.Draw(finalScore, VOID, Color.White);
 
-                    int thevs = score / 1000;
-                    int huns = (score / 100) - (thevs * 10);
-                    int tens = (score / 10) - (huns * 10) - (thevs * 100);
-                    int ones = (score) - (tens * 10) - (huns * 100) - (thevs * 1000);
+                    int thousands = score / 1000;
+                    int hundreds = (score / 100) - (thousands * 10);
+                    int tens = (score / 10) - (hundreds * 10) - (thousands * 100);
+                    int ones = (score) - (tens * 10) - (hundreds * 100) - (thousands * 1000);
 
-                    spriteBatch.Draw(numbers[thevs], new Rectangle(600, 400, 20, 30), Color.White);
-                    spriteBatch.Draw(numbers[huns], new Rectangle(620, 400, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[thousands], new Rectangle(600, 400, 20, 30), Color.White);
+                    spriteBatch.Draw(numbers[hundreds], new Rectangle(620, 400, 20, 30), Color.White);
                     spriteBatch.Draw(numbers[tens], new Rectangle(640, 400, 20, 30), Color.White);
                     spriteBatch.Draw(numbers[ones], new Rectangle(660, 400, 20, 30), Color.White);
                 }
