@@ -1194,11 +1194,11 @@ namespace Rune
                             AnimList.Clear();
                             firstlev = true;
                             // clear_Board
-                            foreach (Stone circuit in runeGrid)
+                            foreach (Stone rune in runeGrid)
                             {
-                                circuit.Predicting = false;
-                                circuit.P2Predicting = false;
-                                circuit.Type = 0;
+                                rune.Predicting = false;
+                                rune.P2Predicting = false;
+                                rune.Type = 0;
                             }
 
                         }
@@ -1230,11 +1230,11 @@ namespace Rune
                             AnimList.Clear();
                             firstlev = true;
                             // clear_Board
-                            foreach (Stone circuit in runeGrid)
+                            foreach (Stone rune in runeGrid)
                             {
-                                circuit.Predicting = false;
-                                circuit.P2Predicting = false;
-                                circuit.Type = 0;
+                                rune.Predicting = false;
+                                rune.P2Predicting = false;
+                                rune.Type = 0;
                             }
                             allFinished = true;
                             gameComplete = true;
@@ -1787,11 +1787,11 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                     P2timer = 0;
                     menuNum = 0;
                     firstlev = true;
-                    foreach (Stone circuit in runeGrid)
+                    foreach (Stone rune in runeGrid)
                     {
-                        circuit.Predicting = false;
-                        circuit.P2Predicting = false;
-                        circuit.Type = 0;
+                        rune.Predicting = false;
+                        rune.P2Predicting = false;
+                        rune.Type = 0;
                     }
                     AnimList.Clear();
                 }
