@@ -926,9 +926,7 @@ namespace Rune
                             timer = 0;
                         }
                     }
-                    GamePadState state1 = GamePad.GetState(p1Index);
-                    GamePadThumbSticks sticks1 = state1.ThumbSticks;
-                    if (sticks1.Left.Y <= -0.5)
+                    if (sticks.Left.Y <= -0.5)
                     {
                         if (timer >= 10)
                         {
@@ -950,9 +948,7 @@ namespace Rune
                     }
                     // Code to move menu selector
 
-                    GamePadState state2 = GamePad.GetState(p1Index);
-
-                    if (state2.IsButtonDown(Buttons.A))
+                    if (state.IsButtonDown(Buttons.A))
                     {
 
                         if (timer >= 10)
@@ -995,12 +991,11 @@ namespace Rune
                             timer = 0;
                         }
                     }
-                    GamePadState Marketstate = GamePad.GetState(p1Index);
 
                     // B on the main menu opens the marketplace only in trial mode; a player who is
                     // not signed in, not on Live, or not allowed to purchase sees the -10 screen
                     // instead.
-                    if (Marketstate.IsButtonDown(Buttons.B))
+                    if (state.IsButtonDown(Buttons.B))
                     {
 
                         if (timer >= 10)
@@ -1076,9 +1071,7 @@ namespace Rune
                             timer = 0;
                         }
                     }
-                    GamePadState state1 = GamePad.GetState(p1Index);
-                    GamePadThumbSticks sticks1 = state1.ThumbSticks;
-                    if (sticks1.Left.Y <= -0.5)
+                    if (sticks.Left.Y <= -0.5)
                     {
                         if (timer >= 10)
                         {
@@ -1098,9 +1091,7 @@ namespace Rune
 
                     // Code to change the menu slider
 
-                    GamePadState state2 = GamePad.GetState(p1Index);
-
-                    if (state2.IsButtonDown(Buttons.A))
+                    if (state.IsButtonDown(Buttons.A))
                     {
                         if (timer >= 10)
                         {
@@ -1667,11 +1658,11 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
 				//Return to menu feature.
                 if (gameMode == -10)
                 {
-                    GamePadState state2 = GamePad.GetState(p1Index);
+                    GamePadState state = GamePad.GetState(p1Index);
 
                     // timer was reset to -20, so the returning A press must wait about 30 frames;
                     // Draw shows nothing while timer is −39 or lower.
-                    if (state2.IsButtonDown(Buttons.A))
+                    if (state.IsButtonDown(Buttons.A))
                     {
                         if (timer >= 10)
                         {
@@ -1692,9 +1683,9 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                             runeGrid[xx, yy].Type = 0;
                         }
                     }
-                    GamePadState state2 = GamePad.GetState(p1Index);
+                    GamePadState state = GamePad.GetState(p1Index);
 
-                    if (state2.IsButtonDown(Buttons.A))
+                    if (state.IsButtonDown(Buttons.A))
                     {
                         if (timer >= 30)
                         {
@@ -1718,9 +1709,9 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                         }
                     }
 
-                    GamePadState state2 = GamePad.GetState(p1Index);
+                    GamePadState state = GamePad.GetState(p1Index);
 
-                    if (state2.IsButtonDown(Buttons.A))
+                    if (state.IsButtonDown(Buttons.A))
                     {
                         {
                             if (timer >= 30)
@@ -1745,9 +1736,9 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                         }
                     }
 
-                    GamePadState state2 = GamePad.GetState(p1Index);
+                    GamePadState state = GamePad.GetState(p1Index);
 
-                    if (state2.IsButtonDown(Buttons.A))
+                    if (state.IsButtonDown(Buttons.A))
                     {
                         {
                             if (timer >= 30)
@@ -1807,8 +1798,6 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                 // their end screens, which borrow them.
                 if (test.IsButtonDown(Buttons.Start))
                 {
-                    test = GamePad.GetState(p1Index);
-
                     if (test.IsButtonDown(Buttons.Back))
                     {
                         if (gameMode == 9 || gameMode == 7 || gameMode == -1 || gameMode == -2 || gameMode == -3)
@@ -2297,7 +2286,7 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
             for (PlayerIndex p = PlayerIndex.One; p <= PlayerIndex.Four; p++)
             {
                 GamePadState state = GamePad.GetState(p);
-                if (state.IsButtonDown(Buttons.A) || GamePad.GetState(p).IsButtonDown(Buttons.Start))
+                if (state.IsButtonDown(Buttons.A) || state.IsButtonDown(Buttons.Start))
                 {
                     returnIndex = p;
                     playerselected = true;
