@@ -46,7 +46,7 @@ namespace Rune
              device = Guide.EndShowStorageDeviceSelector(result);
          if (device != null && device.IsConnected)
             {
-                String gamertagString = Gamer.SignedInGamers[p1Index].Gamertag.ToString();
+                String gamertagString = Gamer.SignedInGamers[p1Index].Gamertag;
                 DoSaveGame(device, 1,ref highscore,ref highscoreTimed, ref savescore, gamertagString);
                 DoLoadGame(device, ref levNum,ref highscore,ref highscoreTimed,ref savescore, gamertagString);
                 DoCreate(device);
@@ -203,9 +203,7 @@ namespace Rune
             // Open a storage container
             StorageContainer container = device.OpenContainer("StorageDemo");
 
-            // Directory.GetFiles returns a string array, which implements ICollection<string>, so
-            // the cast always succeeds.
-            ICollection<string> names = (ICollection<string>)Directory.GetFiles(container.Path);
+            ICollection<string> names = Directory.GetFiles(container.Path);
 
             foreach (string filename in names)
             {
@@ -673,7 +671,7 @@ namespace Rune
 
                         if (device.IsConnected && Gamer.SignedInGamers[p1Index] != null && result.IsCompleted)
                         {
-                            String gamertagString = Gamer.SignedInGamers[p1Index].Gamertag.ToString();
+                            String gamertagString = Gamer.SignedInGamers[p1Index].Gamertag;
                             // Loads into score, not savescore, so the saved running score replaces
                             // the current one; levNum and both high scores are overwritten too. If
                             // the file does not exist DoLoadGame returns and nothing changes.
@@ -698,7 +696,7 @@ namespace Rune
 
                         if (device.IsConnected && Gamer.SignedInGamers[p1Index] != null && result.IsCompleted)
                         {
-                            String gamertagString = Gamer.SignedInGamers[p1Index].Gamertag.ToString();
+                            String gamertagString = Gamer.SignedInGamers[p1Index].Gamertag;
                             // Saves under player one's gamertag as the file name, so each
                             // signed-in profile keeps its own file in the same container.
                             DoSaveGame(device, levNum, ref highscore, ref highscoreTimed, ref score, gamertagString);
@@ -1630,7 +1628,7 @@ if (gameMode == 7 && nextLev == true && waittime == 0)
                                         
                                         if (device.IsConnected && Gamer.SignedInGamers[p1Index] != null && result.IsCompleted)
                                         {
-                                            String gamertagString = Gamer.SignedInGamers[p1Index].Gamertag.ToString();
+                                            String gamertagString = Gamer.SignedInGamers[p1Index].Gamertag;
                                             DoSaveGame(device, levNum, ref highscore, ref highscoreTimed, ref score, gamertagString);
                                         }
                                     }
